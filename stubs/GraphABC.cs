@@ -68,13 +68,10 @@ namespace GraphABC
 					if (e.KeyCode != Keys.Enter) return;
 					e.SuppressKeyPress = true;
 					InputLine.Visible = false;
+					Focus ();
 					typedLines.Add (InputLine.Text);
 					InputLine.Text = "";
 				};
-			}
-			protected override bool IsInputKey (Keys keyData)
-			{
-				return true;
 			}
 			protected override void OnPaint (PaintEventArgs e)
 			{
