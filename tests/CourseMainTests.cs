@@ -99,7 +99,7 @@ public class CourseMainTests
 		Assert.Equal (13, CourseMain.LastChar);
 		Assert.Equal (0, CourseMain.ClickState);
 	}
-	// Runs the table on its own thread; Enter comes through Keypress once sum reaches enterAt.
+	// Runs the table on its own thread, as the window's events would find the program waiting.
 	static Thread ShowTable (int rezult)
 	{
 		CourseMain.LastChar = (char)0;
@@ -107,6 +107,7 @@ public class CourseMainTests
 		table.Start ();
 		return table;
 	}
+	// Gives Enter through Keypress once sum holds the average, until the table returns.
 	static void PressEnterUntilDone (Thread table, double average)
 	{
 		for (int i = 0; i < 400 && table.IsAlive; i++) {
