@@ -2,6 +2,7 @@ using static PABCSystem.PABCSystem;
 using static GraphABC.GraphABC;
 using System;
 using System.Drawing.Drawing2D;
+using System.Threading;
 using System.Management;
 using GraphABC;
 using Color = System.Drawing.Color;
@@ -488,8 +489,8 @@ namespace MathCourse
 				// click leaves the loop with MainMenuChoice set.
 				while (!(Ord(LastChar) == 13)) {
 					Sleep(100);
-					if ((key_old == 40) || (key_old == 38)) MainMenuChoice = menu_per (3);
-					key_old = 20;
+					int key = Interlocked.Exchange (ref key_old, 20);
+					if ((key == 40) || (key == 38)) MainMenuChoice = menu_per (3);
 					// The SelectedMenu != 1 check stops a redraw on every tick while the pointer
 					// rests on an already selected row. It also keeps ClickState from being
 					// re-armed.
@@ -521,8 +522,8 @@ namespace MathCourse
 						MenuChoice = menugl1 (7);
 						while (!(Ord(LastChar) == 13)) {
 							Sleep(100);
-							if ((key_old == 40) || (key_old == 38)) MenuChoice = menugl1 (7);
-							key_old = 20;
+							int key = Interlocked.Exchange (ref key_old, 20);
+							if ((key == 40) || (key == 38)) MenuChoice = menugl1 (7);
 							if ((MouseX > 200 + WindowOffsetX) && (MouseX < 600 + WindowOffsetX) && (MouseY > 20 + WindowOffsetY) && (MouseY < 50 + WindowOffsetY) && (SelectedMenu != 1)) {
 								SelectedMenu = 1;
 								ClickState = 5;
@@ -602,8 +603,8 @@ namespace MathCourse
 						MenuChoice = menugl2 (5);
 						while (!(Ord(LastChar) == 13)) {
 							Sleep(100);
-							if ((key_old == 40) || (key_old == 38)) MenuChoice = menugl2 (5);
-							key_old = 20;
+							int key = Interlocked.Exchange (ref key_old, 20);
+							if ((key == 40) || (key == 38)) MenuChoice = menugl2 (5);
 							if ((MouseX > 200 + WindowOffsetX) && (MouseX < 600 + WindowOffsetX) && (MouseY > 20 + WindowOffsetY) && (MouseY < 50 + WindowOffsetY) && (SelectedMenu != 1)) {
 								SelectedMenu = 1;
 								ClickState = 5;
