@@ -53,7 +53,7 @@ namespace MathCourse
 		public static void InitPrimArray ()
 		{
 			// Clears the 100 entries at indexes 0–99. prim1 must hold at least that many.
-			for (int i = 0; i <= 100 - 1; i++) prim1.NullBasedArray [i] = "";
+			for (int i = 0; i < 100; i++) prim1.NullBasedArray [i] = "";
 		}
 		public static void DrawWindowFrame ()
 		{
@@ -119,11 +119,11 @@ namespace MathCourse
 					// Titles come from tema at i - 1 but marks from otm at i. So otm must hold
 					// indexes 1..rezult, and tema must hold 0..rezult-1.
 					TextOut (210, 4 + y * 40, tema.NullBasedArray[i - 1]);
-					Str (Round (otm.NullBasedArray[i - 0] * 10) / 10d, ref ValueText);
+					Str (Round (otm.NullBasedArray[i] * 10) / 10d, ref ValueText);
 					FillRoundRect (660, y * 40, 720, 30 + y * 40, 10, 10);
 					TextOut (670, 4 + y * 40, ValueText);
 					y++;
-					sum = sum + otm.NullBasedArray[i - 0];
+					sum = sum + otm.NullBasedArray[i];
 				} else {
 					Font ().Size = 14;
 					SetBrushColor (Color.Blue);
@@ -133,10 +133,10 @@ namespace MathCourse
 					TextOut (160, 4 + y * 40, ValueText);
 					FillRoundRect (200, y * 40, 650, 30 + y * 40, 10, 10);
 					TextOut (210, 4 + y * 40, tema.NullBasedArray[i - 1]);
-					Str (Round (otm.NullBasedArray[i - 0] * 10) / 10d, ref ValueText);
+					Str (Round (otm.NullBasedArray[i] * 10) / 10d, ref ValueText);
 					FillRoundRect (660, y * 40, 720, 30 + y * 40, 10, 10);
 					TextOut (670, 4 + y * 40, ValueText);
-					sum = sum + otm.NullBasedArray[i - 0];
+					sum = sum + otm.NullBasedArray[i];
 					// Chr(249) is a "not Enter" placeholder. Clearing LastChar before waiting
 					// stops an earlier Enter from skipping the page at once.
 					LastChar = Chr (249);
