@@ -41,8 +41,7 @@ namespace MathCourse
 			MouseX = x;
 			MouseY = y;
 			if ((mb == 1) && (ClickState == 5)) LastChar = Chr (13);
-			mb = 0;
-			ClickState = mb;
+			ClickState = 0;
 		}
 		public static void MouseMove (int x, int y, int mb)
 		{
