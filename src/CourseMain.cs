@@ -26,7 +26,7 @@ namespace MathCourse
 		public static PABCSystem.Text DataFile;
 		public static Char LastChar;
 		public static Picture Pict3;
-		public static Picture Pict2;
+		public static Picture PictKubik;
 		public static double sum;
 		public static bool IsInitialized;
 
@@ -465,9 +465,9 @@ namespace MathCourse
 				Font().Size = 11;
 				Font().Style = FontStyleType.fsBoldItalic;
 				Pict3 = new Picture("3");
-				Pict2 = new Picture("kubik");
+				PictKubik = new Picture("kubik");
 				Pict3.Draw(205, 200);
-				Pict2.Draw(30, 210, 160, 60);
+				PictKubik.Draw(30, 210, 160, 60);
 				Font().Name = "Tahoma";
 				Font().Color = Color.Red;
 				Font().Style = FontStyleType.fsBoldItalic;
